@@ -18,9 +18,10 @@ public static class Host
     public static bool quit;
     private static HashSet<GameObject> mShown = new HashSet<GameObject>();
 
+    static Host() => Application.quitting += () => quit = true;
+
     public static void Main()
     {
-        Application.quitting += () => quit = true;
         SceneManager.sceneLoaded += scene => Console.WriteLine(Layout());
         Scenes.Register();
         SceneManager.LoadScene(Scenes.Menu);

@@ -186,8 +186,7 @@ namespace UnityEngine
                     field.SetValue(to, value is Object o && map.TryGetValue(o, out var mapped) ? mapped : value);
                 }
             copy.SetActive(true);
-            if (parent == null)
-                copy.name = original.name + "(Clone)";
+            copy.name = original.name + "(Clone)";
             return copy;
         }
 
