@@ -84,13 +84,12 @@ public static class Host
         return true;
     }
 
-    private static IEnumerable<GameObject> Roots() => Engine.Objects.Where(o => o.transform.parent == null && o.activeSelf);
-
     private static string Layout()
     {
-        mShown = new HashSet<GameObject>(Roots());
+        mShown = new HashSet<GameObject>(Engine.Objects);
+        var roots = Engine.Objects.Where(o => o.transform.parent == null && o.activeSelf);
         return $"== scene {SceneManager.GetActiveScene().buildIndex} loaded; objects:\n"
-            + string.Join("\n", mShown.Select(o => $"  {o.name} at {(Vector2)o.transform.position}")) + "\n" + View();
+            + string.Join("\n", roots.Select(o => $"  {o.name} at {(Vector2)o.transform.position}")) + "\n" + View();
     }
 
     /// <summary>What the screen would show, read from the objects' state.</summary>
@@ -125,9 +124,10 @@ public static class Host
                 lines.Add($"tomb at {(Vector2)tomb.transform.position}: \"{text.text}\", alpha {text.color.a:F2}");
             }
         }
-        var now = new HashSet<GameObject>(Roots());
-        var appeared = now.Where(o => !mShown.Contains(o)).Select(o => o.name).ToList();
-        var gone = mShown.Where(o => !now.Contains(o)).Select(o => o.name).ToList();
+        // The topmost of what appeared or went away: its parent, if any, was there before and after.
+        var now = new HashSet<GameObject>(Engine.Objects);
+        var appeared = now.Where(o => !mShown.Contains(o) && (o.transform.parent is null || mShown.Contains(o.transform.parent.gameObject))).Select(o => o.name).ToList();
+        var gone = mShown.Where(o => !now.Contains(o) && (o.transform.parent is null || now.Contains(o.transform.parent.gameObject))).Select(o => o.name).ToList();
         if (appeared.Count + gone.Count > 0)
             lines.Add($"appeared: {string.Join(", ", appeared.DefaultIfEmpty("none"))}; gone: {string.Join(", ", gone.DefaultIfEmpty("none"))}");
         mShown = now;

@@ -137,11 +137,13 @@ namespace UnityEngine
         {
             if (obj is GameObject gameObject)
             {
-                foreach (Transform child in gameObject.transform)
-                    Remove(child.gameObject);
                 gameObject.transform.parent = null;
-                gameObject.components.ForEach(c => c.destroyed = true);
-                objects.Remove(gameObject);
+                foreach (var part in gameObject.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject))
+                {
+                    part.components.ForEach(c => c.destroyed = true);
+                    part.destroyed = true;
+                    objects.Remove(part);
+                }
             }
             else if (obj is Component component)
                 component.gameObject.components.Remove(component);
