@@ -69,8 +69,9 @@ namespace UnityEngine
                 LoadScene(index);
         }
 
-        private static List<MonoBehaviour> Behaviours() =>
-            objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => b.enabled).ToList();
+        /// <summary>Enabled scripts on active objects, checked as each one's turn comes.</summary>
+        private static IEnumerable<MonoBehaviour> Behaviours() =>
+            objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList().Where(b => b.enabled && !b.destroyed && b.gameObject.activeInHierarchy);
 
         /// <summary>Calls the named method of the script's class or its base classes, private ones included.</summary>
         internal static void SendMessage(MonoBehaviour behaviour, string name, params object[] args)
