@@ -151,6 +151,8 @@ namespace UnityEngine
             obj.destroyed = true;
         }
 
+        private static List<GameObject> Roots() => objects.Where(o => o.transform.parent is null).ToList();
+
         internal static void LoadScene(int index)
         {
             if (inFrame)
@@ -159,8 +161,8 @@ namespace UnityEngine
                 return;
             }
             pendingScene = null;
-            objects.ForEach(o => { o.destroyed = true; o.components.ForEach(c => c.destroyed = true); });
-            objects.Clear();
+            foreach (var root in Roots())
+                Remove(root);
             routines.Clear();
             destroyQueue.Clear();
             Physics2D.Clear();
@@ -168,8 +170,8 @@ namespace UnityEngine
             building = true;
             SceneManager.builders[index]();
             building = false;
-            foreach (var obj in objects.ToList())
-                Awake(obj);
+            foreach (var root in Roots())
+                Awake(root);
             SceneManager.OnLoaded();
         }
 
