@@ -126,8 +126,10 @@ public static class Host
         }
         // The topmost of what appeared or went away: its parent, if any, was there before and after.
         var now = new HashSet<GameObject>(Engine.Objects);
-        var appeared = now.Where(o => !mShown.Contains(o) && (o.transform.parent is null || mShown.Contains(o.transform.parent.gameObject))).Select(o => o.name).ToList();
-        var gone = mShown.Where(o => !now.Contains(o) && (o.transform.parent is null || now.Contains(o.transform.parent.gameObject))).Select(o => o.name).ToList();
+        List<string> Topmost(HashSet<GameObject> these, HashSet<GameObject> others) =>
+            these.Where(o => !others.Contains(o) && (o.transform.parent is null || others.Contains(o.transform.parent.gameObject))).Select(o => o.name).ToList();
+        var appeared = Topmost(now, mShown);
+        var gone = Topmost(mShown, now);
         if (appeared.Count + gone.Count > 0)
             lines.Add($"appeared: {string.Join(", ", appeared.DefaultIfEmpty("none"))}; gone: {string.Join(", ", gone.DefaultIfEmpty("none"))}");
         mShown = now;
