@@ -18,8 +18,8 @@ public class KillPlayerWithMessage : PickUpEffect
             string Name = character.CharacterName;
 
             // DeathMessageFirst is a format string where {0} becomes the character name, e.g. "{0}
-            // was bitten" gives "Bob was bitten".
-            string FullMessage = string.Format(DeathMessageFirst, Name);
+            // was bitten" gives "Bob was bitten"; DeathMessage is added after it.
+            string FullMessage = string.Format(DeathMessageFirst, Name) + DeathMessage;
 
             // An unset or empty state name falls back to the default "Die" state.
             if (DeathState == null || DeathState.Length == 0)

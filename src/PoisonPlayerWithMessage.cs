@@ -15,8 +15,8 @@ public class PoisonPlayerWithMessage : PickUpEffect
         {
             string Name = character.CharacterName;
 
-            // {0} in DeathMessageFirst is replaced by the character name.
-            string FullMessage = string.Format(DeathMessageFirst, Name);
+            // {0} in DeathMessageFirst is replaced by the character name; DeathMessage follows it.
+            string FullMessage = string.Format(DeathMessageFirst, Name) + DeathMessage;
 
             // Poisons the player rather than killing at once; the message is passed on for later
             // use.
