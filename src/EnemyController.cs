@@ -13,8 +13,10 @@ public class EnemyController : AliveObjectController
     void Start()
     {
         Init();
-        // Home point for wandering, taken at start.
+        // Home point for wandering, taken at start; the first spot is home, so a new one near it is
+        // picked at once.
         habitat = rb.position;
+        next_location = habitat;
     }
 
     private void OnTriggerEnter2D(Collider2D collision)

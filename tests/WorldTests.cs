@@ -9,6 +9,8 @@ public class WorldTests
     public void WolfKillsAPlayerInItsRangeAndTheLionFallsToAJavelin()
     {
         Play.Level();
+        Play.Run("wait 3");
+        Assert.InRange(((Vector2)Scenes.Find("Wolf").transform.position - new Vector2(30, -12)).magnitude, 0, 1.5f);
         Play.StandAt(Scenes.Find("Wolf").transform.position + new Vector3(3, 0, 0));
         Play.Run("wait 2");
         Play.AssertDead(null, "Die");
