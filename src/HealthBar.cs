@@ -49,8 +49,9 @@ public class HealthBar : MonoBehaviour
 
             // With no current character the death is skipped but hunger still resets.
             CharacterManagerScript.GetCurrentCharacter()?.GetComponent<PlayerController>().Die(string.Format("{0} starved to death", Name), "Die");
-            // Resets to full so starvation fires only once per emptying.
+            // Resets to full so starvation fires only once per emptying, and shows it.
             hunger = 10;
+            UpdateUi();
         }
     }
 
