@@ -123,6 +123,9 @@ public static class Host
                 var text = tomb.GetComponentInChildren<TMP_Text>();
                 lines.Add($"tomb at {(Vector2)tomb.transform.position}: \"{text.text}\", alpha {text.color.a:F2}");
             }
+            var animals = Engine.Objects.Select(o => o.GetComponent<EnemyController>()).Where(e => e != null);
+            lines.Add("animals: " + string.Join("; ", animals.Select(e => $"{e.gameObject.name} at {(Vector2)e.transform.position}, {e.GetComponent<Animator>().currentState}{(e.IsAlive() ? "" : ", dead: " + e.GetDeathMessage())}")));
+            lines.Add("scenery: " + string.Join(", ", Engine.Objects.Select(Scenery).Where(s => s != null)));
         }
         // The topmost of what appeared or went away: its parent, if any, was there before and after.
         var now = new HashSet<GameObject>(Engine.Objects);
@@ -134,6 +137,19 @@ public static class Host
             lines.Add($"appeared: {string.Join(", ", appeared.DefaultIfEmpty("none"))}; gone: {string.Join(", ", gone.DefaultIfEmpty("none"))}");
         mShown = now;
         return string.Join("\n", lines);
+    }
+
+    /// <summary>How a grass blade bends, a tree fades or a wall shows; null for anything else.</summary>
+    private static string Scenery(GameObject obj)
+    {
+        var rotation = obj.transform.rotation;
+        if (obj.GetComponent<Grass>() != null)
+            return $"{obj.name} bent {(int)Math.Round(Math.IEEERemainder(2 * Math.Atan2(rotation.x, rotation.w) * 180 / Math.PI, 360))}°";
+        if (obj.GetComponent<TransparentWhenBehind>() != null)
+            return $"{obj.name} opacity {obj.GetComponentInChildren<MeshRenderer>().sharedMaterial.GetFloat("Opacity"):F2}";
+        if (obj.GetComponent<InvisibleWall>() != null)
+            return $"{obj.name} alpha {obj.GetComponent<SpriteRenderer>().color.a:F2}";
+        return null;
     }
 
     private static string Hint(string icon)
