@@ -142,9 +142,11 @@ public static class Host
     /// <summary>How a grass blade bends, a tree fades or a wall shows; null for anything else.</summary>
     private static string Scenery(GameObject obj)
     {
-        var rotation = obj.transform.rotation;
         if (obj.GetComponent<Grass>() != null)
+        {
+            var rotation = obj.transform.rotation;
             return $"{obj.name} bent {(int)Math.Round(Math.IEEERemainder(2 * Math.Atan2(rotation.x, rotation.w) * 180 / Math.PI, 360))}°";
+        }
         if (obj.GetComponent<TransparentWhenBehind>() != null)
             return $"{obj.name} opacity {obj.GetComponentInChildren<MeshRenderer>().sharedMaterial.GetFloat("Opacity"):F2}";
         if (obj.GetComponent<InvisibleWall>() != null)
