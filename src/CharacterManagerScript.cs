@@ -51,8 +51,7 @@ public class CharacterManagerScript : MonoBehaviour
             // next.
             foreach (Transform child in mPlayableCharactersList)
             {
-                var character = child.gameObject;
-                mNextPlayableCharacters.AddLast(character);
+                mNextPlayableCharacters.AddLast(child.gameObject);
             }
         }
 

@@ -35,10 +35,8 @@ public class SnakeScript : MonoBehaviour
 
     void Die()
     {
-        var trans = transform.position;
-
         // Dead version takes this spot with default rotation.
-        Instantiate(DeadVersion, trans, Quaternion.identity);
+        Instantiate(DeadVersion, transform.position, Quaternion.identity);
         Destroy(gameObject);
     }
 

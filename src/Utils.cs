@@ -7,25 +7,16 @@ public static class Utils
     /// </summary>
     public static GameObject GetPlayer(Collision2D collision)
     {
-        // Extract the GameObject from the Collision2D object
-        GameObject collidedObject = collision.gameObject;
-
-        // Now you can directly access the GameObject and its properties
-        return GetPlayer(collidedObject);
+        return GetPlayer(collision.gameObject);
     }
 
     public static GameObject GetPlayer(Collider2D collision)
     {
-        // Extract the GameObject from the Collider2D object
-        GameObject collidedObject = collision.gameObject;
-
-        // Now you can directly access the GameObject and its properties
-        return GetPlayer(collidedObject);
+        return GetPlayer(collision.gameObject);
     }
 
     public static GameObject GetPlayer(GameObject obj)
     {
-        // Now you can directly access the GameObject and its properties
         if (obj.tag == "Player")
         {
             return obj;
