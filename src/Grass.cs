@@ -29,8 +29,6 @@ public class Grass : MonoBehaviour
         float magnitude = wind_direction.magnitude;
 
         float dot = Vector2.Dot(wind_direction.normalized, normal);
-        // Computed but not used below.
-        float cross = Mathf.Sqrt(1f - dot * dot);
 
         // Tanh keeps the wind's push in -1..1, so the bend stays within rotation_up ±
         // rotation_up_limits degrees.
