@@ -14,12 +14,12 @@ public class LionDamager : MonoBehaviour
             string message = obj.GetComponent<PlayerEquipAndInteract>().CharacterName + killMsg;
 
 
-            PlayerEquipAndInteract HasSpear;
-            if (obj.TryGetComponent<PlayerEquipAndInteract>(out HasSpear))
+            PlayerEquipAndInteract character;
+            if (obj.TryGetComponent<PlayerEquipAndInteract>(out character))
             {
                 // A player holding a javelin kills the lion instead, using the player's name plus
                 // killMsg.
-                if (HasSpear.HasJavelin())
+                if (character.HasJavelin())
                 {
 
                     Die(message);
