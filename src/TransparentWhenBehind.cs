@@ -20,17 +20,17 @@ public class TransparentWhenBehind : MonoBehaviour
     void Update()
     {
         // Fade runs at 2 alpha per second, so 1 to 0.25 takes about 0.375 s.
-        var nFade_Speed = (fade_speed * Time.deltaTime);
+        var fade_step = fade_speed * Time.deltaTime;
 
         if (mIsInFrontOfPlayer == true)
         {
             /// The player is in front of the tree, so fade the tree out
-            current_alpha = Mathf.Max(mAlphaThreshold, current_alpha - nFade_Speed);
+            current_alpha = Mathf.Max(mAlphaThreshold, current_alpha - fade_step);
         }
         else
         {
             /// The player is not in front of the tree, so fade the tree in
-            current_alpha = Mathf.Min(1f, current_alpha + nFade_Speed);
+            current_alpha = Mathf.Min(1f, current_alpha + fade_step);
         }
 
         // The shader must expose "Opacity" and "Time" properties.
