@@ -19,8 +19,7 @@ public class random_sort : MonoBehaviour {
         foreach (var entry in people)
         {
                 // Appends to existing text, so any text set in the editor stays as a header.
-                string text = textbox.text + entry.name + " : " + entry.job + "\n";
-                textbox.text = text;
+                textbox.text += entry.name + " : " + entry.job + "\n";
                         
         }
     }
