@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-[CreateAssetMenu(menuName = ("Dialogue/Dialogue"))]
+[CreateAssetMenu(menuName = "Dialogue/Dialogue")]
 public class PlayerDialogue : ScriptableObject
 {
     /// Representation of the speaker.
